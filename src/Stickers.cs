@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Stickers : MonoBehaviour 
+{
+    public MeshRenderer[] stickersList;
+    public Material[] matList;
+
+    /// <summary>
+    /// Every renderer gets the same material; index must lie within matList.
+    /// </summary>
+    public void StickersTexturesChange(int index)
+    {
+        for(int i=0; i < stickersList.Length; i++)
+        {
+            stickersList[i].GetComponent<MeshRenderer>().material = matList[index];
+        }
+    }
+}
