@@ -334,7 +334,7 @@ public class IntegrationManager : MonoBehaviour
 				GameObject gobj= (GameObject)Instantiate(PopUpObj);
 				gobj.name = "MyPopup";
 				gobj.transform.SetParent(CanvasObj.transform,false);
-				gobj.GetComponent<PopUp_>().setPopUp("Video Skipped","You have skipped the video, try again (Unity) ","OK","ok");
+				gobj.GetComponent<PopUp>().InitPopUp("Video Skipped","You have skipped the video, try again (Unity) ","OK","ok");
 			}
 			break;
 		case ShowResult.Failed:
@@ -344,7 +344,7 @@ public class IntegrationManager : MonoBehaviour
 				GameObject gobj= (GameObject)Instantiate(PopUpObj);
 				gobj.name = "MyPopup";
 				gobj.transform.SetParent(CanvasObj.transform,false);
-				gobj.GetComponent<PopUp_>().setPopUp("Video Failed","Check you internet connection (Unity)","OK","ok");
+				gobj.GetComponent<PopUp>().InitPopUp("Video Failed","Check you internet connection (Unity)","OK","ok");
 			}
 			break;
 		}
@@ -434,7 +434,7 @@ public class IntegrationManager : MonoBehaviour
 						GameObject gobj1= (GameObject)Instantiate(PopUpObj);
 						gobj1.name = "MyPopup";
 						gobj1.transform.SetParent(CanvasObj.transform,false);
-						gobj1.GetComponent<PopUp_>().setPopUp("Get your reward","You have completed the video, collect your reward of (Heyzap)","Collect","ok");
+						gobj1.GetComponent<PopUp>().InitPopUp("Get your reward","You have completed the video, collect your reward of (Heyzap)","Collect","ok");
 					}
 				}
 				
@@ -446,7 +446,7 @@ public class IntegrationManager : MonoBehaviour
 						GameObject gobj1= (GameObject)Instantiate(PopUpObj);
 						gobj1.name = "MyPopup";
 						gobj1.transform.SetParent(CanvasObj.transform,false);
-						gobj1.GetComponent<PopUp_>().setPopUp("Video incompleted","Check you internet connection (heyzapp)","OK","ok");
+						gobj1.GetComponent<PopUp>().InitPopUp("Video incompleted","Check you internet connection (heyzapp)","OK","ok");
 					}
 				}
 			};
@@ -459,7 +459,7 @@ public class IntegrationManager : MonoBehaviour
 				GameObject gobj1= (GameObject)Instantiate(PopUpObj);
 				gobj1.name = "MyPopup";
 				gobj1.transform.SetParent(CanvasObj.transform,false);
-				gobj1.GetComponent<PopUp_>().setPopUp("Video Unavailable","Check you internet connection (heyzapp)","OK","ok");
+				gobj1.GetComponent<PopUp>().InitPopUp("Video Unavailable","Check you internet connection (heyzapp)","OK","ok");
 			}
 		}
 		
@@ -528,7 +528,7 @@ public class IntegrationManager : MonoBehaviour
 					text = "You have Successful purchased this Item";
 					PlayerPrefs.SetInt ("UnlockAll",1);
 				}
-				gobj1.GetComponent<PopUp_>().setPopUp("Purchase success",text,"OK","ok");
+				gobj1.GetComponent<PopUp>().InitPopUp("Purchase success",text,"OK","ok");
 
 			}
 		} 
@@ -541,7 +541,7 @@ public class IntegrationManager : MonoBehaviour
 				gobj1.name = "MyPopup";
 				gobj1.transform.SetParent(CanvasObj.transform,false);
 				string text = "You have Failed to Purchase this item";
-				gobj1.GetComponent<PopUp_>().setPopUp("Purchase Failed",text,"OK","ok");
+				gobj1.GetComponent<PopUp>().InitPopUp("Purchase Failed",text,"OK","ok");
 			}
 		}
 	}
@@ -601,7 +601,7 @@ public class IntegrationManager : MonoBehaviour
 					gobj1.name = "MyPopup";
 					gobj1.transform.SetParent(CanvasObj.transform,false);
 					string text = "You have already purchased this product: " + InAppID + " (Inapp)";
-					gobj1.GetComponent<PopUp_>().setPopUp("Already purchased",text,"OK","ok");
+					gobj1.GetComponent<PopUp>().InitPopUp("Already purchased",text,"OK","ok");
 				}
 			} 
 			else 
