@@ -81,6 +81,14 @@ public class GameStatePanel : MonoBehaviour {
 
     public void openStore()
     {
+        if (FindObjectOfType<UIManager>() != null)
+        {
+            FindObjectOfType<UIManager>().storeUI.SetActive(true);
+        }
+        else
+        {
+            FindObjectOfType<UIController>().StoreBtnClicked();
+        }
     }
 
     public void showRewardPOP()

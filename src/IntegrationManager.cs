@@ -310,13 +310,13 @@ public class IntegrationManager : MonoBehaviour
 				if(FindObjectOfType<EnergySystem>()!=null)
 				{
 					FindObjectOfType<EnergySystem>().UpdateEnergy(1);
-					VS.ResumeOnWatchVideo();
+					FindObjectOfType<VehicleSelection>().ResumeOnWatchVideo();
 				}
 			}
 			else if(_reward == "Continue")
 			{
 				Debug.Log("Continue_RewardedVideo");
-				CP.RestartGame();
+				FindObjectOfType<CrashPopUP>().RestartGame();
 			}
 			else if(_reward=="FreeCashVideo")
 			{
@@ -398,12 +398,12 @@ public class IntegrationManager : MonoBehaviour
 						if(FindObjectOfType<EnergySystem>()!=null)
 						{
 							FindObjectOfType<EnergySystem>().UpdateEnergy(1);
-							VS.ResumeOnWatchVideo();
+							FindObjectOfType<VehicleSelection>().ResumeOnWatchVideo();
 						}
 					}
 					else if(_reward == "Continue")
 					{
-						CP.RestartGame();
+						FindObjectOfType<CrashPopUP>().RestartGame();
 					}
 					else if(_reward=="FreeCashVideo")
 					{
@@ -510,15 +510,15 @@ public class IntegrationManager : MonoBehaviour
 				gobj1.transform.SetParent(CanvasObj.transform,false);
 				if (result.product.id == "gp_1") {
 					Constants.SetTotalCash(300);
-					ui.UpdateTotalCashUI ();
+					if (FindObjectOfType<UIController> () != null) FindObjectOfType<UIController> ().UpdateTotalCashUI ();
 					text = "Congratulation You have Successful purchased 300 Glods";
 				} else if (result.product.id == "gp_2") {
 					Constants.SetTotalCash (800);
-					ui.UpdateTotalCashUI ();
+					if (FindObjectOfType<UIController> () != null) FindObjectOfType<UIController> ().UpdateTotalCashUI ();
 					text = "Congratulation You have Successful purchased 800 Glods";
 				} else if (result.product.id == ("gp_3")) {
 					Constants.SetTotalCash(1200);
-					ui.UpdateTotalCashUI ();
+					if (FindObjectOfType<UIController> () != null) FindObjectOfType<UIController> ().UpdateTotalCashUI ();
 					text = "Congratulation You have Successful purchased 1200 Glods";
 				} else if (result.product.id == ("energy_unlimited")) {
 					PlayerPrefs.SetInt ("unlimited_energy_buy", 1);
@@ -526,7 +526,7 @@ public class IntegrationManager : MonoBehaviour
 					text = "Congratulation You have Successful purchased this Item";
 				} else if (result.product.id == ("unlock_all")) {
 					text = "You have Successful purchased this Item";
-					PlayerPrefs.SetInt ("UnlockAll",1);
+					PlayerPrefs.SetInt ("Unlock_All",1);
 				}
 				gobj1.GetComponent<PopUp>().InitPopUp("Purchase success",text,"OK","ok");
 
@@ -642,6 +642,7 @@ public class IntegrationManager : MonoBehaviour
 			mynotification[k].SetIconName("notification_icon_name"); //Please enter the icon name created in the Pulgin->Android->res->drawable Folder
 			mynotification[k].SetSoundName("notification_sound_name"); //Please enter the sound name created in the Pulgin->Android-> res->raw Folder
 			mynotification[k].SetVibration(true);  
+			AndroidNotificationManager.Instance.ScheduleLocalNotification(mynotification[k]);
 		}
 	}
 	void LoadLaunchNotification () 
@@ -819,7 +820,6 @@ public class IntegrationManager : MonoBehaviour
 		VS = FindObjectOfType <VehicleSelection>();
 		CP = FindObjectOfType <CrashPopUP>();
 		UM_InAppPurchaseManager.Client.Connect ();
-		UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
 		UM_InAppPurchaseManager.Client.OnServiceConnected += OnConnectFinished;
 
 		#region Chartboost_Parts

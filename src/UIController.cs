@@ -82,8 +82,8 @@ public class UIController : MonoBehaviour
 
 		val = IntegrationManager.Instance.getLocalizePrice (SKU);
 
-		// Only null falls back here, unlike Store, which checks for an empty string.
-		if (val != null) 
+		// An empty or missing price falls back, as in Store.
+		if (!string.IsNullOrEmpty (val)) 
 		{
 			unlockAll_txt.text = val;
 		}
@@ -121,14 +121,12 @@ public class UIController : MonoBehaviour
 	{
 		UIController.SelectedMissionMode = val;
 		this.PlayTweenAnim (1);
+		this.levelSelection.UnlockAll ();
 		this.levelSelection.CheckToUpdateLevelsUnlock ();
 		if (this.soundController != null) {
 			this.soundController.ButtonSoundPlay ();
 		}
 		this.HideBanner_LateShow ();
-		// Unlock-all runs after the refresh, so newly unlocked levels show only on the next
-		// refresh.
-		this.levelSelection.UnlockAll ();
 		print ("SelectedMissionMode " + SelectedMissionMode);
 	}
 
@@ -162,6 +160,12 @@ public class UIController : MonoBehaviour
 		if (this.PopUpObj == null) {
 			this.PopUpShow (this.freeCash);
 		}
+	}
+
+	public void FreeCashVideoClicked ()
+	{
+		this.soundController.ButtonSoundPlay ();
+		IntegrationManager.Instance.ShowUnityAds_RewardedVideo ("FreeCashVideo", 100);
 	}
 
 	public void StoreBtnClicked ()

@@ -116,6 +116,7 @@ public class UIManager : MonoBehaviour
 		}
 		UIManager.isStarCollect = false;
 		UIManager.RingCrossingCounter = 0;
+		UIController.LevelStar = 1;
 		this.ControlsSettingsPopUp ();
 	}
 
@@ -124,6 +125,7 @@ public class UIManager : MonoBehaviour
 		if (PlayerPrefs.GetInt ("ControlsPopUpOnceShow", 0) == 0) {
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject> (this.controlSettings);
 			gameObject.transform.SetParent (base.transform, false);
+			gameObject.SetActive (true);
 			PlayerPrefs.SetInt ("ControlsPopUpOnceShow", 1);
 		}
 	}
@@ -203,7 +205,7 @@ public class UIManager : MonoBehaviour
 		// Skipping costs 10 cash and needs more than 10 in hand.
 		if (this.istasktimerStart && Constants.GetTotalCash() > 10) {
 			this.localtasktimer = 0f;
-			Constants.ConsumeTotalCash(-10);
+			Constants.ConsumeTotalCash(10);
 		} else {
 			print ("popup show not enough cash");
 		}

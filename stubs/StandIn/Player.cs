@@ -41,6 +41,7 @@ namespace StandIn
         static int frameCount;
 
         public static int SceneIndex;
+        public static int SceneLoads;
         public static bool QuitRequested;
 
         public static IDictionary<string, object> Prefs { get { return PlayerPrefs.store; } }
@@ -54,7 +55,7 @@ namespace StandIn
             Load(sceneNames[0]);
         }
 
-        static void ResetStatics(Assembly assembly)
+        static unsafe void ResetStatics(Assembly assembly)
         {
             List<Type> types = assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToList();
             foreach (Type t in types)
@@ -68,7 +69,7 @@ namespace StandIn
             foreach (Type t in types)
             {
                 if (t.TypeInitializer != null && !t.Name.StartsWith("<"))
-                    t.TypeInitializer.Invoke(null, null);
+                    ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())();
             }
         }
 
@@ -308,6 +309,7 @@ namespace StandIn
                 Kill(root);
             Sweep();
             SceneIndex = Array.IndexOf(scenes, name);
+            SceneLoads++;
             int first = objects.Count;
             building = true;
             Guard(() => builder(name));

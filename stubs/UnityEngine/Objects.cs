@@ -156,6 +156,17 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+            {
+                if (c is T t && !c.destroyed)
+                    found.Add(t);
+            }
+            return found.ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             return (T)AddComponent(typeof(T));
