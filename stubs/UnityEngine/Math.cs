@@ -164,8 +164,8 @@ namespace UnityEngine
 
         static float Wrap(float a)
         {
-            a %= 360f;
-            return a < 0 ? a + 360f : a;
+            a = (float)Math.Round(a % 360f, 3);
+            return a < 0 ? a + 360f : a == 360f ? 0f : a;
         }
 
         public static Quaternion LookRotation(Vector3 forward)
