@@ -20,6 +20,7 @@ public class Host
     public Host()
     {
         Player.Launch(typeof(UIController).Assembly, Scenes.Names, Scenes.Build);
+        Player.Frame();
     }
 
     public static void Main()

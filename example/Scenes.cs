@@ -325,10 +325,11 @@ public static class Scenes
         level.TimeText = timeText;
         level.washingPanel = washingPanel;
         level.TaskList = new GameObject[tasks.Length];
+        GameObject[] rings = new GameObject[tasks.Length];
         for (int t = 0; t < tasks.Length; t++)
         {
             level.TaskList[t] = Make("Task" + (t + 1), root, false);
-            Trigger(tasks[t], level.TaskList[t], new Vector3(0, 0, 40 * (t + 1)));
+            rings[t] = Trigger(tasks[t], level.TaskList[t], new Vector3(0, 0, 40 * (t + 1)));
         }
         level.FinalDestinationPanel = Make("DestinationPanel", root, false);
         GameObject destination = Trigger("FinalDestination", level.FinalDestinationPanel, new Vector3(0, 0, 220), "FinalDestination");
@@ -336,11 +337,11 @@ public static class Scenes
         if (tasks.Contains("YellowRing"))
         {
             level.customer_2 = Customer("Customer2", root);
-            level.arrowPointer = new[] { level.TaskList[0], level.TaskList[1], destination };
+            level.arrowPointer = new[] { rings[0], rings[1], destination };
         }
         else
         {
-            level.arrowPointer = new[] { level.TaskList[0], destination };
+            level.arrowPointer = new[] { rings[0], destination };
         }
         level.SmokeParticleObj = Make("PaintSmoke", root, false).AddComponent<ParticleSystem>();
         level.PaintDoorObj = Make("PaintDoor", root).AddComponent<TweenRotation>();

@@ -35,3 +35,18 @@ public class Game
         Do("click Start", "click Mode" + mode, "click Level" + level, "click Play", "click CarPlay", "wait 2", "click Continue", "wait 1");
     }
 }
+
+public static class Levels
+{
+    // Drives into each ring of the level's tasks in order and waits for its task to finish.
+    public static void FinishTasks(this Game g, params string[] rings)
+    {
+        foreach (string ring in rings)
+            g.Do("enter " + ring, "wait 12", "exit " + ring);
+    }
+
+    public static T Find<T>(string name) where T : UnityEngine.Component
+    {
+        return StandIn.Player.SceneObjects().Where(go => go.name == name).OrderBy(go => !go.activeInHierarchy).First().GetComponent<T>();
+    }
+}
