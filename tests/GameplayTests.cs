@@ -92,6 +92,8 @@ public class GameplayTests
         Assert.True(Levels.Find<VehicleCamera>("Main Camera").isAnimate);
         Assert.Contains("TweenRotation;", g.Do("show PaintDoor"));
         Assert.Contains("no GreenRing1 here", g.Do("enter GreenRing1"));
+        g.Do("click Pause", "click Replay", "wait 0.5");
+        Assert.Equal(1, UIController.LevelStar);
     }
 
     [Fact]
@@ -134,10 +136,12 @@ public class GameplayTests
         Assert.Contains("MissionMode_1 = 3", prefs);
         Assert.Contains("MissionModeStars_1_2 = 3", prefs);
         Assert.Contains("luckyLevelStatus0 = 1", g.Do("click CongratsOk", "prefs"));
+        Assert.Contains("Store (active)", g.Do("click LevelCompleteStore", "show Store"));
+        g.Do("click StoreBack");
         string menu = g.Do("click Next", "show");
         Assert.Contains("Score: 160", menu);
         Assert.DoesNotContain("Level3 (locked)", menu);
-        Assert.Contains("Heyzap: interstitial shown", g.Log);
+        Assert.Contains("Analytics: screen LevelComplete Screen", g.Log);
     }
 
     [Fact]
