@@ -161,7 +161,9 @@ public class Host
         IEnumerable<string> buttons = shown.Where(go => go.GetComponent<Button>() != null)
             .Select(go => go.name + (go.GetComponent<Button>().interactable ? "" : " (locked)"));
         answer.AppendLine("buttons: " + string.Join(", ", buttons));
-        answer.AppendLine("controls: " + string.Join(", ", shown.Where(go => go.GetComponent<EventTrigger>() != null).Select(go => go.name)));
+        string controls = string.Join(", ", shown.Where(go => go.GetComponent<EventTrigger>() != null).Select(go => go.name));
+        if (controls != "")
+            answer.AppendLine("controls: " + controls);
     }
 
     static void Describe(GameObject go, StringBuilder answer)

@@ -43,11 +43,6 @@ namespace SA.Analytics.Google
             get { return client; }
         }
 
-        public static string TrackingId
-        {
-            get { return trackingId; }
-        }
-
         public static bool IsTracking
         {
             get { return tracking; }
@@ -68,16 +63,8 @@ namespace SA.Analytics.Google
 
     public class AnalyticsClient
     {
-        List<string> hits = new List<string>();
-
-        public List<string> Hits
-        {
-            get { return hits; }
-        }
-
         void Record(string hit)
         {
-            hits.Add(hit);
             Debug.Log("Analytics: " + hit + (Manager.IsTracking ? "" : " (tracking not started)"));
         }
 
@@ -112,12 +99,11 @@ public class AndroidNotificationBuilder
     }
 
     public int Id { get { return id; } }
-    public string Title { get { return title; } }
-    public string Message { get { return message; } }
-    public int Seconds { get { return seconds; } }
-    public string IconName { get { return iconName; } }
-    public string SoundName { get { return soundName; } }
-    public bool Vibration { get { return vibration; } }
+
+    public override string ToString()
+    {
+        return id + " '" + title + "': '" + message + "' in " + seconds + " s (icon " + iconName + ", sound " + soundName + (vibration ? ", vibrate" : "") + ")";
+    }
 
     public void SetIconName(string name)
     {
@@ -142,11 +128,6 @@ public class AndroidNotificationManager : SA.Common.Pattern.Singleton<AndroidNot
 
     public event Action<int> OnNotificationIdLoaded;
 
-    public List<AndroidNotificationBuilder> Scheduled
-    {
-        get { return scheduled; }
-    }
-
     public void LocadAppLaunchNotificationId()
     {
         Debug.Log("Notifications: launch notification id " + launchNotificationId + (launchNotificationId < 0 ? " (not launched from a notification)" : ""));
@@ -160,7 +141,7 @@ public class AndroidNotificationManager : SA.Common.Pattern.Singleton<AndroidNot
     {
         scheduled.RemoveAll(n => n.Id == b.Id);
         scheduled.Add(b);
-        Debug.Log("Notifications: scheduled " + b.Id + " '" + b.Title + "': '" + b.Message + "' in " + b.Seconds + " s (icon " + b.IconName + ", sound " + b.SoundName + (b.Vibration ? ", vibrate" : "") + ")");
+        Debug.Log("Notifications: scheduled " + b);
         return b.Id;
     }
 
@@ -173,18 +154,9 @@ public class AndroidNotificationManager : SA.Common.Pattern.Singleton<AndroidNot
 
 public static class UM_ShareUtility
 {
-    static List<string> shares = new List<string>();
-
-    public static List<string> Shares
-    {
-        get { return shares; }
-    }
-
     static void Record(string share, Texture2D texture)
     {
-        share = share + (texture != null ? " with an image" : "");
-        shares.Add(share);
-        Debug.Log("Share: " + share);
+        Debug.Log("Share: " + share + (texture != null ? " with an image" : ""));
     }
 
     public static void FacebookShare(string message)

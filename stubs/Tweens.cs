@@ -27,7 +27,7 @@ public abstract class UITweener : MonoBehaviour
         Apply(factor);
     }
 
-    protected void Step()
+    void Update()
     {
         float step = duration > 0f ? Time.unscaledDeltaTime / duration : 1f;
         factor = forward ? factor + step : factor - step;
@@ -54,11 +54,6 @@ public class TweenPosition : UITweener
     public Vector3 from;
     public Vector3 to;
 
-    void Update()
-    {
-        Step();
-    }
-
     protected override void Apply(float f)
     {
         transform.localPosition = Vector3.Lerp(from, to, f);
@@ -69,11 +64,6 @@ public class TweenRotation : UITweener
 {
     public Vector3 from;
     public Vector3 to;
-
-    void Update()
-    {
-        Step();
-    }
 
     protected override void Apply(float f)
     {
