@@ -12,11 +12,6 @@ namespace StandIn
         static string showing = null;
         static Action<string> onEnd = null;
 
-        public static string Showing
-        {
-            get { return showing; }
-        }
-
         public static void Show(string what, Action<string> onEnd)
         {
             if (showing != null)
@@ -503,11 +498,5 @@ public static class UM_AdManager
         }
         banner.visible = false;
         Debug.Log("Admob: banner " + id + " hidden");
-    }
-
-    public static bool IsBannerVisible(int id)
-    {
-        Banner banner;
-        return banners.TryGetValue(id, out banner) && banner.visible;
     }
 }
