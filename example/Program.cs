@@ -60,7 +60,8 @@ public class Host
                     control.Fire(words[0] == "press" ? EventTriggerType.PointerDown : EventTriggerType.PointerUp);
                 break;
             case "wait":
-                for (int i = 0; i < (int)Math.Round(Number(arg) / Time.frameTime) && !Player.QuitRequested; i++)
+                int frames = (int)Math.Round(Number(arg) / Time.frameTime);
+                for (int i = 0; i < frames && !Player.QuitRequested; i++)
                     Frame();
                 break;
             case "enter":
@@ -139,7 +140,7 @@ public class Host
     void Frame()
     {
         inside.RemoveAll(go => go == null || !go.activeInHierarchy);
-        GameObject car = Object.FindObjectOfType<PlayerController>()?.gameObject;
+        GameObject car = inside.Count > 0 ? Object.FindObjectOfType<PlayerController>()?.gameObject : null;
         foreach (GameObject go in inside.ToArray())
         {
             if (car != null)

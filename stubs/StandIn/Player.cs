@@ -376,13 +376,6 @@ namespace StandIn
                 Load(pendingScene);
         }
 
-        public static void Run(float seconds)
-        {
-            int frames = (int)Math.Round(seconds / Time.frameTime);
-            for (int i = 0; i < frames && !QuitRequested; i++)
-                Frame();
-        }
-
         public static Object Instantiate(Object original)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
