@@ -171,8 +171,9 @@ public class PlayerController : MonoBehaviour
         }
 
        
-        // Only one walker moves per frame; Movementchk takes priority over Movementchk2, then
-        // Movementchk3.
+        // Only one of these walkers moves per frame; Movementchk takes priority over Movementchk2,
+        // then Movementchk3. The second customer leaving at the destination (Movementchk4) walks
+        // beside the first.
         if (Movementchk == true)
         {
             // Moves one unit per second along the customer's own forward axis.
@@ -191,6 +192,11 @@ public class PlayerController : MonoBehaviour
         {
             customer2.transform.Translate(Vector3.forward * Time.deltaTime);
             print("Movementchk3 is load");
+        }
+
+        if (Movementchk4 == true)
+        {
+            customer2.transform.Translate(Vector3.forward * Time.deltaTime);
         }
 
     }
@@ -611,6 +617,7 @@ public class PlayerController : MonoBehaviour
 
     void DDelay2_customer2()
     {
+        customer2.transform.transform.gameObject.SetActive(true);
         customer2.transform.transform.GetComponent<CharacterBehaviour>()._Walking();
         customer2.GetComponent<CharacterBehaviour>()._Walking();
         customer2.GetComponent<CharacterBehaviour>().Initial_Activity = CharacterBehaviour.InitialActivity.Walking;

@@ -28,11 +28,25 @@ public class VehicleCamera : MonoBehaviour
     {
         if (target == null || isEndingPoint)
             return;
-        // Passing a gate the camera stays where it is and only turns after the car.
-        if (!isAnimate)
+        // Passing a gate the camera stays where it is and only turns after the car, until the car
+        // has gone twice the follow distance away.
+        if (isAnimate && Vector3.Distance(transform.position, target.position) > distance[cameraView] * 2)
         {
-            transform.position = target.position - target.forward * distance[cameraView] + Vector3.up * height[cameraView];
+            isAnimate = false;
         }
+        if (isAnimate)
+        {
+            transform.LookAt(target);
+        }
+        else
+        {
+            Place();
+        }
+    }
+
+    void Place()
+    {
+        transform.position = target.position - target.forward * distance[cameraView] + Vector3.up * height[cameraView];
         transform.LookAt(target);
     }
 
@@ -54,5 +68,6 @@ public class VehicleCamera : MonoBehaviour
     public void CameraSwitch()
     {
         cameraView = cameraView == 0 ? 1 : 0;
+        Place();
     }
 }

@@ -91,6 +91,9 @@ public class GameplayTests
         Assert.Contains("StarParticles(Clone) (active)", g.Do("show StarParticles(Clone)"));
         Assert.True(Levels.Find<VehicleCamera>("Main Camera").isAnimate);
         Assert.Contains("TweenRotation;", g.Do("show PaintDoor"));
+        g.Do("exit PaintGate", "press accelerate", "wait 2", "release accelerate");
+        Transform car = Levels.Find<Transform>("PlayerCar1");
+        Assert.True(Vector3.Distance(car.position - car.forward * 8 + Vector3.up * 4, Levels.Find<Transform>("Main Camera").position) < 0.01f);
         Assert.Contains("no GreenRing1 here", g.Do("enter GreenRing1"));
         g.Do("click Pause", "click Replay", "wait 0.5");
         Assert.Equal(1, UIController.LevelStar);
@@ -112,7 +115,11 @@ public class GameplayTests
             Assert.Null(Levels.Find<Transform>(customer).parent);
         }
         Assert.Contains("Passenger2 (inactive)", g.Do("show Passenger2"));
-        Assert.DoesNotContain("TotalBonus", g.Do("wait 2.5", "show"));
+        Assert.Contains("Customer2 (active)", g.Do("show Customer2"));
+        Vector3 walked = Levels.Find<Transform>("Customer2").position;
+        g.Do("wait 1");
+        Assert.NotEqual(walked, Levels.Find<Transform>("Customer2").position);
+        Assert.DoesNotContain("TotalBonus", g.Do("wait 1.5", "show"));
         Assert.Contains("TotalBonus", g.Do("wait 0.6", "show"));
     }
 
@@ -160,7 +167,10 @@ public class GameplayTests
         string resumed = g.Do("click WatchVideo", "ad finished", "show") + g.Do("show PlayerCar1");
         Assert.DoesNotContain("CrashMessage", resumed);
         Assert.Contains("kinematic: False", resumed);
-        Assert.Contains("GameOverPanel (active)", g.Do("hit Hurdle", "wait 4.1", "click CrashBack", "show GameOverPanel"));
+        g.Do("hit Hurdle", "wait 4.1");
+        Vector3 crashView = Levels.Find<Transform>("Main Camera").position;
+        Assert.Contains("GameOverPanel (active)", g.Do("click CrashBack", "show GameOverPanel"));
+        Assert.NotEqual(crashView, Levels.Find<Transform>("Main Camera").position);
     }
 
     [Fact]
