@@ -142,11 +142,8 @@ namespace Heyzap
     {
         public const int FLAG_NO_OPTIONS = 0;
 
-        static string publisherId = null;
-
         public static void Start(string publisherId, int flags)
         {
-            HeyzapAds.publisherId = publisherId;
             Debug.Log("Heyzap: started with publisher id " + publisherId + ", flags " + flags);
         }
     }
@@ -407,7 +404,6 @@ public static class UM_AdManager
     {
         public TextAnchor anchor;
         public GADBannerSize size;
-        public bool visible;
     }
 
     static bool initialized = false;
@@ -484,19 +480,16 @@ public static class UM_AdManager
             Debug.LogWarning("Admob: no banner " + id + " to show");
             return;
         }
-        banner.visible = true;
         Debug.Log("Admob: banner " + id + " shown (" + banner.size + " at " + banner.anchor + ")");
     }
 
     public static void HideBanner(int id)
     {
-        Banner banner;
-        if (!banners.TryGetValue(id, out banner))
+        if (!banners.ContainsKey(id))
         {
             Debug.LogWarning("Admob: no banner " + id + " to hide");
             return;
         }
-        banner.visible = false;
         Debug.Log("Admob: banner " + id + " hidden");
     }
 }

@@ -40,11 +40,8 @@ namespace UnityEngine
         }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
@@ -198,11 +195,7 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0); } }
         public static Color green { get { return new Color(0, 1, 0); } }
-        public static Color red { get { return new Color(1, 0, 0); } }
-        public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
         public override string ToString()
         {
@@ -229,12 +222,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Rad2Deg = 57.29578f;
-        public const float Deg2Rad = 0.01745329f;
 
         public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
-        public static float Abs(float f) { return Math.Abs(f); }
-        public static float Min(float a, float b) { return Math.Min(a, b); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
         public static float MoveTowards(float current, float target, float maxDelta)
@@ -247,19 +236,9 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
-
         public static int Range(int min, int max)
         {
             return max <= min ? min : generator.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
         }
     }
 }

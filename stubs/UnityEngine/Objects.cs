@@ -293,10 +293,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
         public Transform parent
         {
             get { return parentTransform; }
@@ -304,8 +300,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-
-        public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index)
         {

@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float timeScale { get { return scale; } set { scale = value; } }
         public static float deltaTime { get { return frameTime * scale; } }
         public static float unscaledDeltaTime { get { return frameTime; } }
-        public static float time { get { return (float)now; } }
     }
 
     public static class Application
@@ -96,7 +95,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
