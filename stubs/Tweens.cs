@@ -30,15 +30,7 @@ public abstract class UITweener : MonoBehaviour
     void Update()
     {
         float step = duration > 0f ? Time.unscaledDeltaTime / duration : 1f;
-        factor = forward ? factor + step : factor - step;
-        if (factor > 1f)
-        {
-            factor = 1f;
-        }
-        if (factor < 0f)
-        {
-            factor = 0f;
-        }
+        factor = Mathf.Clamp01(forward ? factor + step : factor - step);
         Apply(factor);
         if ((forward && factor >= 1f) || (!forward && factor <= 0f))
         {
