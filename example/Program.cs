@@ -141,9 +141,9 @@ public class Host
     {
         inside.RemoveAll(go => go == null || !go.activeInHierarchy);
         GameObject car = inside.Count > 0 ? Object.FindObjectOfType<PlayerController>()?.gameObject : null;
-        foreach (GameObject go in inside.ToArray())
+        if (car != null)
         {
-            if (car != null)
+            foreach (GameObject go in inside.ToArray())
                 Touch(car, go, "OnTriggerStay");
         }
         int loads = Player.SceneLoads;
