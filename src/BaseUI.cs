@@ -18,7 +18,7 @@ public class BaseUI : MonoBehaviour
         }
     }
 
-    private void Start()
+    protected virtual void Start()
     {
         soundController = FindObjectOfType<SoundController>();
         uiManager = FindObjectOfType<UIManager>();

@@ -6,7 +6,7 @@ public class GameOverUI : BaseUI {
 
     void Start () 
 	{
-	
+		base.Start();
 	}
 
     void OnEnable()

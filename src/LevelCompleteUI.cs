@@ -32,6 +32,7 @@ public class LevelCompleteUI : BaseUI {
     }
     void Start()
     {
+        base.Start();
         // A level finished without dying earns one more star.
         if (UIManager.isPlayerDieOnce == false)
         {

@@ -147,14 +147,14 @@ public class LevelSelection : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds newVal to the stored stars only if this run beat the stored count, capped at 3; e.g.
-	/// stored 1, newVal 3 gives 3.
+	/// Stores newVal only if this run beat the stored count, capped at 3; e.g. stored 1, newVal 2
+	/// gives 2.
 	/// </summary>
 	public static void SetTotalStarsInEachLevel (int newVal)
 	{
 		if (UIController.LevelStar > LevelSelection.GetTotalStarsInEachLevel (UIController.SelectedLevel)) {
 			int num = LevelSelection.GetTotalStarsInEachLevel (UIController.SelectedLevel);
-			num += newVal;
+			num = newVal;
 			if (num > 3) {
 				num = 3;
 			}
@@ -224,7 +224,9 @@ public class LevelSelection : MonoBehaviour
 		if (this.soundController != null) {
 			this.soundController.ButtonSoundPlay ();
 		}
-		IntegrationManager.Instance.HideBanner();
+		if (IntegrationManager.Instance != null) {
+			IntegrationManager.Instance.HideBanner();
+		}
 	}
 
 	public void BackBtnClicked ()

@@ -60,8 +60,8 @@ public class Loading : MonoBehaviour
 		}
 		if (IntegrationManager.Instance != null) {
 			IntegrationManager.Instance.ShowHeyzApp_SkipableVideo_Or_Interstitial ();
+			IntegrationManager.Instance.HideBanner();
 		}
-		IntegrationManager.Instance.HideBanner();
 	}
 
 	private IEnumerator WaitForDelay (int val)

@@ -432,12 +432,14 @@ public class PlayerController : MonoBehaviour
         {
             progressbarparent.SetActive(false);
             progressbarchild.fillAmount = 0;
+            isprogressbarstart = false;
         }
 
         else if (coll.gameObject.name.Equals("YellowRing"))
         {
             progressbarparent.SetActive(false);
             progressbarchild.fillAmount = 0;
+            isprogressbarstart_2 = false;
         }
 
         else if (coll.gameObject.name.Equals("YellowRing_Lifter"))
@@ -451,11 +453,6 @@ public class PlayerController : MonoBehaviour
             levelManager.currlevel.PaintDoorObj.enabled= true;
             levelManager.currlevel.PaintDoorObj.PlayReverse();  
         }
-
-
-        // Any trigger exit stops the first bar, so leaving an unrelated trigger inside the paint
-        // ring also pauses it.
-        isprogressbarstart = false;
     }
 
     void OnTriggerStay(Collider coll)

@@ -33,6 +33,7 @@ public class ScreenFaderSB : MonoBehaviour
     public void FadeIn ()
     {
         IsFadeIn = true;
+        IsFadeOut = false;
         // Each step adds 0.01 plus speed times the frame time; at 60 fps that is about 0.027,
         // reaching full in about 37 frames.
         FaderImage.color = new Color(FaderImage.color.r, FaderImage.color.g, FaderImage.color.b, FaderImage.color.a + 0.01f + speed * Time.deltaTime);
@@ -46,6 +47,7 @@ public class ScreenFaderSB : MonoBehaviour
     public void FadeOut()
     {
         IsFadeOut = true;
+        IsFadeIn = false;
         FaderImage.color = new Color(FaderImage.color.r, FaderImage.color.g, FaderImage.color.b, FaderImage.color.a - 0.01f - speed * Time.deltaTime);
         if (FaderImage.color.a <= 0)
         {

@@ -10,6 +10,7 @@ public class TrafficController : MonoBehaviour
 
 	public hoMove ho_move;
 	private SoundController soundController;
+	private int blockers;
 	
 	void Start ()
 	{
@@ -22,6 +23,7 @@ public class TrafficController : MonoBehaviour
 	{
 		if(coll.gameObject.tag.Equals("Player") || coll.gameObject.tag.Equals("TrafficVehicle"))
 		{
+			blockers++;
 			soundController.TrafficSound();
 			ho_move.Pause();
 		}
@@ -33,12 +35,14 @@ public class TrafficController : MonoBehaviour
 		if(coll.gameObject.tag.Equals("Player") || coll.gameObject.tag.Equals("TrafficVehicle"))
 		{
 			// Movement resumes two seconds after the blocker leaves, not at once.
+			blockers--;
 			Invoke("Delay", 2f);
 		}
 	}
 	
 	void Delay()
 	{
-		ho_move.Resume();
+		if (blockers == 0)
+			ho_move.Resume();
 	}
 }

@@ -57,6 +57,18 @@ public class GameplayTests
         Assert.Contains("Passenger1 (active)", g.Do("show Passenger1"));
         Assert.Same(Levels.Find<Transform>("CustomerParent"), Levels.Find<Transform>("Customer1").parent);
         Assert.Same(Levels.Find<Level>("Level1").arrowPointer[1], Levels.Find<PlayerController>("PlayerCar1").target);
+        ScreenFaderSB.SF_Instance.FadeIn();
+        g.Do("wait 0.1");
+        ScreenFaderSB.SF_Instance.FadeOut();
+        g.Do("wait 1");
+        Assert.True(Levels.Find<UnityEngine.UI.Image>("FaderImage").color.a <= 0);
+
+        g = new Game();
+        PlayerPrefs.SetInt("MissionMode_1", 4);
+        g.Play(1, 4);
+        Constants.SetTotalCash(30);
+        g.Do("enter YellowRing_Paint", "wait 1.7", "click Skip", "wait 1", "enter YellowRing", "wait 0.3", "exit YellowRing", "wait 2");
+        Assert.Contains("kinematic: False", g.Do("show PlayerCar1"));
     }
 
     [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 public class RuleTests
 {
     [Fact]
-    public void OnlyTheHighestUnlockedLevelUnlocksTheNextAndStarsAreCappedAtThree()
+    public void OnlyTheHighestUnlockedLevelUnlocksTheNextAndStarsKeepTheBestRun()
     {
         new Game();
         UIController.SelectedMissionMode = 2;
@@ -20,6 +20,9 @@ public class RuleTests
 
         Assert.Equal(2, LevelSelection.GetTotalUnlockLevels());
         Assert.Equal(3, LevelSelection.GetTotalStarsInEachLevel(1));
+        PlayerPrefs.SetInt("MissionModeStars_2_1", 1);
+        LevelSelection.SetTotalStarsInEachLevel(2);
+        Assert.Equal(2, LevelSelection.GetTotalStarsInEachLevel(1));
         UIController.SelectedLevel = 10;
         PlayerPrefs.SetInt("MissionMode_2", 10);
         LevelSelection.SetTotalUnlockLevels();
