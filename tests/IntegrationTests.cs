@@ -48,5 +48,10 @@ public class IntegrationTests
         Assert.Contains("Energy = 10", energy);
         Assert.Contains("PopUpTitle: Purchase Failed", g.Do("click PopUpOk", "click CarBack", "click Store", "click Pack1", "show"));
         Assert.Equal(2300, Constants.GetTotalCash());
+        g = new Game();
+        g.Play(1, 1);
+        g.Do("click Pause", "click Home", "wait 0.5", "click Store");
+        UM_InAppPurchaseManager.Client.TestApproveNextPurchase();
+        Assert.Contains("Cash: 300", g.Do("click Pack1", "click PopUpOk", "show"));
     }
 }
