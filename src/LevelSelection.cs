@@ -153,8 +153,7 @@ public class LevelSelection : MonoBehaviour
 	public static void SetTotalStarsInEachLevel (int newVal)
 	{
 		if (UIController.LevelStar > LevelSelection.GetTotalStarsInEachLevel (UIController.SelectedLevel)) {
-			int num = LevelSelection.GetTotalStarsInEachLevel (UIController.SelectedLevel);
-			num = newVal;
+			int num = newVal;
 			if (num > 3) {
 				num = 3;
 			}
