@@ -21,7 +21,8 @@ public class RuleTests
         Assert.Equal(2, LevelSelection.GetTotalUnlockLevels());
         Assert.Equal(3, LevelSelection.GetTotalStarsInEachLevel(1));
         PlayerPrefs.SetInt("MissionModeStars_2_1", 1);
-        LevelSelection.SetTotalStarsInEachLevel(2);
+        UIController.LevelStar = 2;
+        LevelSelection.SetTotalStarsInEachLevel(UIController.LevelStar);
         Assert.Equal(2, LevelSelection.GetTotalStarsInEachLevel(1));
         UIController.SelectedLevel = 10;
         PlayerPrefs.SetInt("MissionMode_2", 10);
